@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class SoundPlayerComponent : MonoBehaviour
+{
+    public void Play()
+    {
+        GetComponent<AudioSource>().Play();
+    }
+}
