@@ -51,10 +51,11 @@ namespace UnityEngine
         static void Triggers()
         {
             Collider[] colliders = Object.FindObjectsOfType<Collider>().Where(c => c.enabled).ToArray();
+            Vector3[] centres = colliders.Select(c => c.transform.position).ToArray();
             var now = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < colliders.Length; i++)
                 for (int j = i + 1; j < colliders.Length; j++)
-                    if (Physics.Overlap(colliders[i], colliders[j]))
+                    if (Physics.Overlap(centres[i], colliders[i].size, centres[j], colliders[j].size))
                         now.Add((colliders[i], colliders[j]));
             foreach ((Collider a, Collider b) in now.Except(touching))
                 Touch(a, b, "OnTriggerEnter");

@@ -36,8 +36,9 @@ namespace UnityEngine
             foreach (Collider c in Object.FindObjectsOfType<Collider>())
             {
                 if (!c.enabled || (layerMask & 1 << c.gameObject.layer) == 0) continue;
-                N.Vector3 low = ((c.transform.position - c.size * 0.5f).n - origin.n) / direction.n;
-                N.Vector3 high = ((c.transform.position + c.size * 0.5f).n - origin.n) / direction.n;
+                Vector3 centre = c.transform.position;
+                N.Vector3 low = ((centre - c.size * 0.5f).n - origin.n) / direction.n;
+                N.Vector3 high = ((centre + c.size * 0.5f).n - origin.n) / direction.n;
                 N.Vector3 enter = N.Vector3.Min(low, high), exit = N.Vector3.Max(low, high);
                 float near = Math.Max(Math.Max(enter.X, enter.Y), enter.Z);
                 if (near >= 0 && near <= Math.Min(Math.Min(exit.X, exit.Y), exit.Z) && near <= hitInfo.distance)
@@ -46,9 +47,9 @@ namespace UnityEngine
             return hitInfo.collider != null;
         }
 
-        internal static bool Overlap(Collider a, Collider b)
+        internal static bool Overlap(Vector3 centreA, Vector3 sizeA, Vector3 centreB, Vector3 sizeB)
         {
-            N.Vector3 gap = N.Vector3.Abs((a.transform.position - b.transform.position).n) * 2 - (a.size + b.size).n;
+            N.Vector3 gap = N.Vector3.Abs((centreA - centreB).n) * 2 - (sizeA + sizeB).n;
             return gap.X < 0 && gap.Y < 0 && gap.Z < 0;
         }
     }
