@@ -38,7 +38,7 @@ public class MouseRaycast : MonoBehaviour
         }
         else
         {
-            if (previous != null || previous == null && (object)previous != null)
+            if (!ReferenceEquals(previous, null))
             {
                 DeSelect(previous != null ? previous.GetComponent<Selectionnable>() : null);
                 previous = null;
