@@ -81,8 +81,6 @@ public class LandslideComponent : MonoBehaviour
 
         transform.position += force * Time.fixedDeltaTime;
 
-        Vector3 necessaryRotation = targetTransform.position - transform.position;
-        Vector3 targetDirection = new Vector3(necessaryRotation.x, 0, necessaryRotation.z).normalized;
         float angle = Vector3.SignedAngle(new Vector3(transform.right.x, 0, transform.right.z).normalized, directionToTarget, Vector3.up);
         transform.Rotate(Vector3.up, angle * Time.fixedDeltaTime * 3);
     }
